@@ -8,7 +8,6 @@ namespace NotepadMainPage
     using System.Windows.Controls;
     using System.Windows.Input;
     using System.Windows.Navigation;
-    using System.Windows.Resources;
 
     public class AddNotepadPage : PhoneApplicationPage
     {
