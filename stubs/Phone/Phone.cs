@@ -12,15 +12,10 @@ using Microsoft.Phone.Controls;
 
 namespace System.Windows.Navigation
 {
-    public class NavigationEventArgs : EventArgs
-    {
-        public Uri Uri { get; internal set; }
-        public object Content { get; internal set; }
-    }
+    public class NavigationEventArgs : EventArgs { }
 
     public class NavigationFailedEventArgs : EventArgs
     {
-        public Uri Uri { get; internal set; }
         public bool Handled { get; set; }
     }
 
@@ -64,7 +59,7 @@ namespace Microsoft.Phone.Controls
             var xaml = XamlLoader.Read(app, parts[0].TrimStart('/'));
             if (xaml == null)
             {
-                var failed = new NavigationFailedEventArgs { Uri = source };
+                var failed = new NavigationFailedEventArgs();
                 NavigationFailed?.Invoke(this, failed);
                 if (failed.Handled) return false;
                 throw new InvalidOperationException("找不到页面 " + source);
@@ -80,20 +75,20 @@ namespace Microsoft.Phone.Controls
                 }
             }
             if (Content != null) backStack.Push((PhoneApplicationPage)Content);
-            Show(page, source);
+            Show(page);
             return true;
         }
 
         public void GoBack()
         {
             if (backStack.Count == 0) throw new InvalidOperationException("没有可返回的页面");
-            Show(backStack.Pop(), null);
+            Show(backStack.Pop());
         }
 
-        void Show(PhoneApplicationPage page, Uri source)
+        void Show(PhoneApplicationPage page)
         {
             Content = page;
-            var e = new NavigationEventArgs { Uri = source, Content = page };
+            var e = new NavigationEventArgs();
             page.OnNavigatedTo(e);
             Navigated?.Invoke(this, e);
             page.RaiseLoaded();
