@@ -35,12 +35,14 @@ namespace Microsoft.Phone
             App = createApp();
             Run(() =>
             {
-                foreach (var service in App.ApplicationLifetimeObjects.OfType<PhoneApplicationService>()) service.Launch();
+                foreach (var service in Services) service.Launch();
                 App.Frame.Navigate(new Uri(startPage, UriKind.Relative));
             });
         }
 
         public Application App { get; }
+
+        IEnumerable<PhoneApplicationService> Services => App.ApplicationLifetimeObjects.OfType<PhoneApplicationService>();
 
         /// <summary>The elements that the last Screen() numbered, the first at index 0.</summary>
         public List<object> Elements { get; } = new List<object>();
@@ -69,7 +71,7 @@ namespace Microsoft.Phone
             Run(() =>
             {
                 if (canGoBack) App.Frame.GoBack();
-                else foreach (var service in App.ApplicationLifetimeObjects.OfType<PhoneApplicationService>()) service.Close();
+                else foreach (var service in Services) service.Close();
             });
             return canGoBack;
         }

@@ -65,12 +65,8 @@ namespace System.Windows
 
         public static MessageBoxResult Show(string messageBoxText, string caption, MessageBoxButton button)
         {
-            if (button == MessageBoxButton.OK)
-            {
-                Console.WriteLine("【" + caption + "】" + messageBoxText);
-                return MessageBoxResult.OK;
-            }
-            Console.WriteLine("【" + caption + "】" + messageBoxText + " (ok / cancel)");
+            Console.WriteLine("【" + caption + "】" + messageBoxText + (button == MessageBoxButton.OK ? "" : " (ok / cancel)"));
+            if (button == MessageBoxButton.OK) return MessageBoxResult.OK;
             return Console.ReadLine()?.Trim() == "ok" ? MessageBoxResult.OK : MessageBoxResult.Cancel;
         }
     }

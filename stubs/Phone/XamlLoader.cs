@@ -19,6 +19,7 @@ namespace Microsoft.Phone
     internal static class XamlLoader
     {
         internal static readonly XNamespace X = "http://schemas.microsoft.com/winfx/2006/xaml";
+        static readonly Dictionary<string, Type> Types = typeof(XamlLoader).Assembly.GetExportedTypes().ToDictionary(t => t.Name);
         static readonly string[] ContentProperties = { "Children", "Items", "Buttons", "ApplicationLifetimeObjects", "Content" };
 
         /// <summary>The XAML embedded under this path, or null when there is none.</summary>
@@ -33,8 +34,7 @@ namespace Microsoft.Phone
 
         internal static object Build(XElement xaml, object root, Dictionary<string, object> scope, object item)
         {
-            Type type = typeof(XamlLoader).Assembly.GetExportedTypes().FirstOrDefault(t => t.Name == xaml.Name.LocalName)
-                ?? throw new InvalidOperationException("XAML 中的未知类型 " + xaml.Name);
+            if (!Types.TryGetValue(xaml.Name.LocalName, out Type type)) throw new InvalidOperationException("XAML 中的未知类型 " + xaml.Name);
             object built = Activator.CreateInstance(type);
             Fill(built, xaml, root, scope, item);
             return built;
