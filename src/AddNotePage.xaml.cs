@@ -93,12 +93,12 @@ NetworkInterfaceType _currentNetworkType;
         /// <summary>
         /// The result is read by fixed positions: 1 is the city, 4 to 8 are weather texts, and 10
         /// is an image file name. A short array or a missing space throws, and the catch then
-        /// clears the weather texts.
+        /// clears the weather texts. A failed call counts as an empty array.
         /// </summary>
         private void MineClient_getWeatherCompleted(object sender, 
             getWeatherCompletedEventArgs e)
         {
-            string[] list = e.Result;
+            string[] list = e.Error == null ? e.Result : new string[0];
             if (list.Length > 0)
             {
                 try
@@ -142,7 +142,7 @@ NetworkInterfaceType _currentNetworkType;
     
                 string Content = NoteContent.Text;
     
-                string noteWeather = NoteWeather.Text;
+                string noteWeather = solution.getNoteByID(Guid.Parse(id)).Noteweather;
                 Note note;
                 if (NoteWeather.Text != null)
                 {

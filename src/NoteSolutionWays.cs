@@ -181,8 +181,8 @@ namespace NotepadMainPage
                            new XElement("MineMineNote"));
                         foreach (Note tpnote in NoteList)
                         {
-                            // A matching ID puts the edited note in the old note's place, so list
-                            // order is kept. Every note with that ID is replaced.
+                            // A matching ID puts the edited note in the old note's place in the
+                            // file. Every note with that ID is replaced.
                             if (tpnote.ID == note.ID)
                             {
                                 Notexml.Element("MineMineNote").Add
@@ -290,7 +290,7 @@ namespace NotepadMainPage
                         //Linq to xml
                         XElement rss = XElement.Load(storageStream);
                         var Notes = from nodes in rss.Descendants("Note")
-                                    orderby "Updatetime"
+                                    orderby DateTime.Parse(nodes.Element("Updatetime").Value)
                                     select nodes;
 
                         foreach (XElement onenote in Notes)

@@ -12,13 +12,15 @@ namespace NotepadMainPage.Tests
         [Fact]
         public void J1_StartListsStoredNotes()
         {
-            var phone = new Phone(Phone.Note("", "a", "1.jpg"), Phone.Note("一二三四五六七", "b", ""), Phone.Note("五个字标题", "c"));
+            Note newest = Phone.Note("", "a", "1.jpg");
+            newest.Updatetime = newest.Updatetime.AddDays(1);
+            var phone = new Phone(newest, Phone.Note("一二三四五六七", "b", ""), Phone.Note("五个字标题", "c"));
 
             string screen = phone.Screen;
-            Assert.Contains("[1] 未定义\n", screen);
+            Assert.Contains("[1] 一二三四五...\n", screen);
+            Assert.Contains("[3] 五个字标题\n", screen);
+            Assert.Contains("[5] 未定义\n", screen);
             Assert.Contains("[图片 weather/1.jpg]", screen);
-            Assert.Contains("[3] 一二三四五...\n", screen);
-            Assert.Contains("[5] 五个字标题\n", screen);
         }
 
         [Fact]
@@ -39,6 +41,26 @@ namespace NotepadMainPage.Tests
             Note saved = new NoteSolutionWays().GetNoteLists().Single();
             Assert.Equal("看了荷花。", saved.NoteContent);
             Assert.Equal("济南", saved.Notecity);
+        }
+
+        [Fact]
+        public void J2_FailedWeatherCallShowsTheFailureAndTheNoteStillSaves()
+        {
+            Phone.Weather.Close();
+            try
+            {
+                var phone = new Phone();
+                phone.Tap("添加");
+                Assert.Contains("接收数据失败", phone.Screen);
+
+                phone.Type(1, "没有天气");
+                phone.Tap("保存");
+                Assert.Equal("没有天气", new NoteSolutionWays().GetNoteLists().Single().NoteContent);
+            }
+            finally
+            {
+                Phone.Weather = global::WeatherWS.WeatherService.Start();
+            }
         }
 
         [Fact]
@@ -84,7 +106,8 @@ namespace NotepadMainPage.Tests
             phone.Tap("保存");
 
             Assert.Contains("新的内容", phone.Screen);
-            Assert.Equal(new[] { first.ID, second.ID }, new NoteSolutionWays().GetNoteLists().Select(n => n.ID));
+            Assert.Contains("3月8日 多云", phone.Screen);
+            Assert.Equal(new[] { second.ID, first.ID }, new NoteSolutionWays().GetNoteLists().Select(n => n.ID));
             phone.Tap("新的内容");
             Assert.Contains("[文本框] 新的内容", phone.Screen);
         }

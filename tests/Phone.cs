@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Net;
 using System.Text.RegularExpressions;
 using Microsoft.Phone;
 using Xunit;
@@ -16,7 +17,10 @@ namespace NotepadMainPage.Tests
     {
         readonly PhoneDriver driver;
 
-        static Phone() => global::WeatherWS.WeatherService.Start();
+        /// <summary>The weather stand-in that every test asks; a test may close it and start it again.</summary>
+        public static HttpListener Weather;
+
+        static Phone() => Weather = global::WeatherWS.WeatherService.Start();
 
         public Phone(params Note[] notes)
         {
