@@ -15,7 +15,7 @@ namespace NotepadMainPage
         internal TextBlock CityText;
         internal TextBlock NoteWeather;
         internal TextBlock qiwen;
-        internal StackPanel eee;
+        internal StackPanel WeatherPanel;
         internal TextBlock WeatherMess;
         internal TextBlock AllWeatherMess;
         internal TextBlock qualityMess;
@@ -37,7 +37,7 @@ namespace NotepadMainPage
                 CityText = (TextBlock)base.FindName("CityText");
                 NoteWeather = (TextBlock)base.FindName("NoteWeather");
                 qiwen = (TextBlock)base.FindName("qiwen");
-                eee = (StackPanel)base.FindName("eee");
+                WeatherPanel = (StackPanel)base.FindName("WeatherPanel");
                 WeatherMess = (TextBlock)base.FindName("WeatherMess");
                 AllWeatherMess = (TextBlock)base.FindName("AllWeatherMess");
                 qualityMess = (TextBlock)base.FindName("qualityMess");

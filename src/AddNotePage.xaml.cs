@@ -129,7 +129,7 @@ NetworkInterfaceType _currentNetworkType;
             }
             else
             {
-                (this.eee.FindName("WeatherMess") as TextBlock).Text = "接收数据失败";
+                WeatherMess.Text = "接收数据失败";
             }
         }
 
