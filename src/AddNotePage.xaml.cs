@@ -38,7 +38,7 @@ NetworkInterfaceType _currentNetworkType;
         /// Shows connectivity and records the interface type in status. correctStatus skips the
         /// weather request only when status holds the no-network text.
         /// </summary>
-        private void Click()
+        private void ShowNetworkStatus()
         {
             networkIsAvailable = NetworkInterface.GetIsNetworkAvailable();
             _currentNetworkType = Microsoft.Phone.Net.
@@ -219,7 +219,7 @@ NetworkInterfaceType _currentNetworkType;
         /// </summary>
         private void PhoneApplicationPage_Loaded(object sender, RoutedEventArgs e)
         {
-            Click();
+            ShowNetworkStatus();
             getMess();
         }
 
