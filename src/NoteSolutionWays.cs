@@ -241,11 +241,11 @@ namespace NotepadMainPage
                     using (IsolatedStorageFileStream storageStream = IosStoreFile.OpenFile("NotePadFile.xml", FileMode.Open, FileAccess.Read))
                     {
                         //Linq to xml
-                        XElement rss = XElement.Load(storageStream);
+                        XElement root = XElement.Load(storageStream);
                         // The ID is compared as text. It matches because the Guid was written by
                         // XElement in the same hyphenated "D" form that Guid.ToString gives, for
                         // example "0f8fad5b-d9cb-469f-a165-70867728950e".
-                        var Notes = from nodes in rss.Descendants("Note")
+                        var Notes = from nodes in root.Descendants("Note")
                                     where nodes.Element("ID").Value == ID.ToString()
                                     select nodes;
 
@@ -288,8 +288,8 @@ namespace NotepadMainPage
                     using (IsolatedStorageFileStream storageStream = IosStoreFile.OpenFile("NotePadFile.xml", FileMode.Open, FileAccess.Read))
                     {
                         //Linq to xml
-                        XElement rss = XElement.Load(storageStream);
-                        var Notes = from nodes in rss.Descendants("Note")
+                        XElement root = XElement.Load(storageStream);
+                        var Notes = from nodes in root.Descendants("Note")
                                     orderby DateTime.Parse(nodes.Element("Updatetime").Value)
                                     select nodes;
 
