@@ -10,7 +10,7 @@ namespace NotepadMainPage.Tests
     public class NotepadTests
     {
         [Fact]
-        public void J1_StartListsStoredNotes()
+        public void StartListsStoredNotes()
         {
             Note newest = Phone.Note("", "a", "1.jpg");
             newest.Updatetime = newest.Updatetime.AddDays(1);
@@ -24,7 +24,7 @@ namespace NotepadMainPage.Tests
         }
 
         [Fact]
-        public void J2_AddFetchesJinanWeatherAndSavesTheNote()
+        public void AddFetchesJinanWeatherAndSavesTheNote()
         {
             var phone = new Phone();
             phone.Tap("添加");
@@ -44,7 +44,7 @@ namespace NotepadMainPage.Tests
         }
 
         [Fact]
-        public void J2_FailedWeatherCallShowsTheFailureAndTheNoteStillSaves()
+        public void FailedWeatherCallShowsTheFailureAndTheNoteStillSaves()
         {
             Phone.Weather.Close();
             try
@@ -64,7 +64,7 @@ namespace NotepadMainPage.Tests
         }
 
         [Fact]
-        public void J2_CancelAsksThenLeavesWithoutSaving()
+        public void CancelAsksThenLeavesWithoutSaving()
         {
             var phone = new Phone();
             phone.Tap("添加");
@@ -78,7 +78,7 @@ namespace NotepadMainPage.Tests
         }
 
         [Fact]
-        public void J3_TitleOpensTheNoteAndGoBackReturns()
+        public void TitleOpensTheNoteAndGoBackReturns()
         {
             var phone = new Phone(Phone.Note("趵突泉", "泉水很清。"));
             phone.Tap("趵突泉");
@@ -91,7 +91,7 @@ namespace NotepadMainPage.Tests
         }
 
         [Fact]
-        public void J4_EditSavesUnderTheSameIdAndPlace()
+        public void EditSavesUnderTheSameIdAndPlace()
         {
             Note first = Phone.Note("第一篇", "旧的内容"), second = Phone.Note("第二篇", "别动");
             var phone = new Phone(first, second);
@@ -113,7 +113,7 @@ namespace NotepadMainPage.Tests
         }
 
         [Fact]
-        public void J5_DeleteInTheListAsksFirst()
+        public void DeleteInTheListAsksFirst()
         {
             Note first = Phone.Note("第一篇", "a"), second = Phone.Note("第二篇", "b");
             var phone = new Phone(first, second);
@@ -126,7 +126,7 @@ namespace NotepadMainPage.Tests
         }
 
         [Fact]
-        public void J6_DeleteOnTheNotePageAsksFirstThenGoesBack()
+        public void DeleteOnTheNotePageAsksFirstThenGoesBack()
         {
             var phone = new Phone(Phone.Note("第一篇", "a"));
             phone.Tap("第一篇");
@@ -139,7 +139,7 @@ namespace NotepadMainPage.Tests
         }
 
         [Fact]
-        public void J7_ClearAsksFirstThenEmptiesTheList()
+        public void ClearAsksFirstThenEmptiesTheList()
         {
             var phone = new Phone(Phone.Note("第一篇", "a"), Phone.Note("第二篇", "b"));
 
@@ -150,7 +150,7 @@ namespace NotepadMainPage.Tests
         }
 
         [Fact]
-        public void J8_InstructionsShowAndBackReturns()
+        public void InstructionsShowAndBackReturns()
         {
             var phone = new Phone();
             phone.Tap("说明");
@@ -161,7 +161,7 @@ namespace NotepadMainPage.Tests
         }
 
         [Fact]
-        public void J9_ArrayOfXElementReadsEachElementAndSkipsText()
+        public void ArrayOfXElementReadsEachElementAndSkipsText()
         {
             XmlReader reader = XmlReader.Create(new StringReader("<r>晴<a>1</a> 天 <b><c/></b></r>"));
             reader.Read();
