@@ -25,6 +25,7 @@ NetworkInterfaceType _currentNetworkType;
         string weatherImg;
         string weatherMess;
         string simpleWeather;
+        string storedWeather;
 
        
         // 构造函数
@@ -142,7 +143,7 @@ NetworkInterfaceType _currentNetworkType;
     
                 string Content = NoteContent.Text;
     
-                string noteWeather = solution.getNoteByID(Guid.Parse(id)).Noteweather;
+                string noteWeather = storedWeather;
                 Note note;
                 if (NoteWeather.Text != null)
                 {
@@ -263,8 +264,10 @@ NetworkInterfaceType _currentNetworkType;
                      NoteWeather.Text = item.Simpleweather;
                 }
                 NoteContent.Text = item.NoteContent;
-                // Keeps the stored image name so that saving the edit writes it back unchanged.
+                // Keeps the stored image name and weather so that saving the edit writes them back
+                // unchanged.
                 weatherImg = item.WeatherImg;
+                storedWeather = item.Noteweather;
                 TheamTextBox.Text = item.NoteTheam;
 
                 // No weather is fetched when editing, so the panel shows a placeholder instead.
